@@ -1,0 +1,12 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+/// <summary>
+/// Has no members, so attaching it adds no behaviour.
+/// </summary>
+public class PCInputDestroy : MonoBehaviour {
+
+
+
+}
