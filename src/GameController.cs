@@ -84,6 +84,8 @@ public class GameController : MonoBehaviour
 
         // Keeps the screen from dimming during play.
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
+        // A level loaded while paused starts running.
+        Time.timeScale = 1;
 
     }
 
@@ -149,10 +151,14 @@ public class GameController : MonoBehaviour
 
     public void PauseGame()
     {
+        currentState = GameStates.PAUSE;
+        Time.timeScale = 0;
     }
 
     public void ResumeGame()
     {
+        Time.timeScale = 1;
+        currentState = GameStates.PLAYING;
     }
 
     public void GameOver()

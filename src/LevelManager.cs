@@ -42,7 +42,7 @@ public class LevelManager : MonoBehaviour {
 
             for (int w = 1; w <= worlds; w++)
             {
-                if (Application.loadedLevelName == "World" + w)
+                if (Application.loadedLevelName == "LevelSelect" + w)
                 {
                     currentWorld = w;
                     CheckLevel();

@@ -19,7 +19,7 @@ public class UIManager : MonoBehaviour {
       public string resourceName = "stars";
 
     public static UIManager Instance;
-    private bool isToggle = true;
+    private bool isToggle = false;
 
     void Awake()
     {
@@ -80,7 +80,8 @@ public class UIManager : MonoBehaviour {
 
     public void Credit()
     {
-         
+        creditPanel.GetComponent<Animator>().Play("PanelFadeInAnimation");
+        menuPanel.GetComponent<Animator>().Play("PanelFadeOutAnimation");
     }
 
     public void MoreGame()
@@ -90,18 +91,18 @@ public class UIManager : MonoBehaviour {
 
     public void Mute()
     {
-        // isToggle starts true, so the first call sets mute to false and the second sets it to
-        // true.
+        // The first call mutes music and effects, the second unmutes them.
         isToggle = !isToggle; 
 
-        GameObject.Find("SFXManager").GetComponent<AudioSource>().mute = isToggle;
+        foreach (AudioSource source in GameObject.Find("SFXManager").GetComponentsInChildren<AudioSource>())
+            source.mute = isToggle;
         GameObject.Find("BGMManager").GetComponent<AudioSource>().mute = isToggle;
 
     }
 
     public void Rank()
     {
-
+        Social.ShowLeaderboardUI();
     }
 
     public void GameOverEvent()
