@@ -14,10 +14,10 @@ public static class Program
         Console.Write(Host.Show());
     }
 
+    static Program() => Scenes.Register();
+
     public static void Start(string scene)
     {
-        if (Host.layers.Length == 1)
-            Scenes.Register();
         Host.quit = false;
         Host.keys.Clear();
         Host.Load(scene);
