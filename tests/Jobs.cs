@@ -17,17 +17,19 @@ public class Jobs
     public void PlayStartsTheTimerAndTheControlsAndTheCameraFollows()
     {
         Game.Start("Level1.1");
-        string screen = Game.Run("click GameController StartGame", "hold RightArrow 60");
+        string screen = Game.Run("click GameController StartGame", "frames 30", "hold LeftArrow 30");
         Assert.Contains("text UIManager/InGamePanel/TimerText: 59", screen);
-        Assert.Equal(5, Game.At("Player").x, 2);
-        Assert.True(Game.At("Main Camera").x > 3);
-
-        Game.Run("down LeftButton", "frames 30", "up LeftButton", "frames 10");
-        Assert.Equal(2.5f, Game.At("Player").x, 2);
+        Assert.Equal(-2.5f, Game.At("Player").x, 2);
         Assert.True(GameObject.Find("Player").transform.localScale.x < 0);
-        Assert.True(Game.Highest("Player", "Space", 60) > 3);
-        Game.Run("down JumpButton");
-        Assert.True(Game.Highest("Player", "", 60) > 3);
+        Assert.True(Game.At("Main Camera").x < -1);
+
+        Game.Run("down RightButton", "frames 12", "up RightButton", "frames 10");
+        Assert.Equal(-1.5f, Game.At("Player").x, 2);
+        Assert.True(GameObject.Find("Player").transform.localScale.x > 0);
+        Game.Run("hold Space 1");
+        Assert.True(Game.Highest("Player", "", 70) > 3);
+        Game.Run("down JumpButton", "frames 1", "up JumpButton");
+        Assert.True(Game.Highest("Player", "", 70) > 3);
     }
 
     [Fact]
