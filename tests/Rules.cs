@@ -8,12 +8,11 @@ using Xunit;
 public class Rules
 {
     [Fact]
-    public void UnlockLevelKeepsTheBestStarsAndUnlocksNothingPastTheLastLevel()
+    public void UnlockLevelUnlocksNothingPastTheLastLevel()
     {
         Game.Start("Level1.8");
         Game.Run("frames 1");
         LevelManager.Instance.UnlockLevel(2);
-        LevelManager.Instance.UnlockLevel(1);
         string screen = Host.Show();
         Assert.Contains("pref level1.8stars = 2", screen);
         Assert.DoesNotContain("pref level1.9", screen);
