@@ -20,7 +20,7 @@ public class BGMManager : MonoBehaviour {
         {
             StartCoroutine(FadeIn());
         }
-
+        else
             StartCoroutine(FadeOut());
 
         // Keeps the volume in the 0 to 1 range.
@@ -32,6 +32,7 @@ public class BGMManager : MonoBehaviour {
         while (audioMusic.volume <= 0.9f) //play bgm
         {
             audioMusic.volume = Mathf.Lerp(audioMusic.volume, 1, Time.deltaTime);
+            yield return null;
         }
         yield break;
     }
@@ -41,6 +42,7 @@ public class BGMManager : MonoBehaviour {
         while (audioMusic.volume >= 0.01f) //stop bgm
         {
             audioMusic.volume = Mathf.Lerp(audioMusic.volume, 0, Time.deltaTime);
+            yield return null;
         }
         yield break;
     }

@@ -129,7 +129,7 @@ public class GameController : MonoBehaviour
         }
 
         // The R key reloads the current scene in any state.
-        if (Input.GetKey(KeyCode.R))
+        if (Input.GetKeyDown(KeyCode.R))
         {
             Application.LoadLevel(Application.loadedLevel);
         }

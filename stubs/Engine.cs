@@ -323,6 +323,7 @@ namespace UnityEngine
                 }
             foreach (var b in Scripts().Where(b => b.started))
                 Call(b, "LateUpdate");
+            Input.before = new HashSet<KeyCode>(Host.keys);
             Physics();
             Visibility();
             foreach (var d in doomed.ToArray())

@@ -69,7 +69,10 @@ namespace UnityEngine
 
     public static class Input
     {
+        internal static HashSet<KeyCode> before = new HashSet<KeyCode>();
         public static bool GetKey(KeyCode key) => Host.keys.Contains(key);
+        // True on the first frame a key is held.
+        public static bool GetKeyDown(KeyCode key) => GetKey(key) && !before.Contains(key);
     }
 
     public static class Time
