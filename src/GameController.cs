@@ -239,7 +239,7 @@ public class GameController : MonoBehaviour
 
 	private void ShowPopup()
 	{
-		MyAdmob.Instace.ShowPopup();
+		MyAdmob.Instance.ShowPopup();
 	}
    
 

@@ -7,7 +7,7 @@ using System;
 /// </summary>
 public class MyAdmob : MonoBehaviour {
 
-    public static MyAdmob Instace;
+    public static MyAdmob Instance;
     
     private BannerView bannerView;
     private InterstitialAd interstitial;
@@ -18,9 +18,9 @@ public class MyAdmob : MonoBehaviour {
 	void Awake () 
     {
 	   // The first instance wins. Later copies destroy their whole GameObject.
-	   if (Instace == null)
+	   if (Instance == null)
 	   {
-	      Instace = this;
+	      Instance = this;
 	   }
 	   else
 	   {
