@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class EnemyDemo : MonoBehaviour
 {
-    private int heath = 2;
+    private int health = 2;
     // Use this for initialization
     void Start()
     {
@@ -19,9 +19,9 @@ public class EnemyDemo : MonoBehaviour
     /// </summary>
     public void ApplyDameLevel()
     {
-        if (this.heath > 0)
-            this.heath--;
-        if (heath == 0)
+        if (this.health > 0)
+            this.health--;
+        if (health == 0)
             Debug.Log("Enemy die");
         Debug.Log("Cham Enemy");
     }
