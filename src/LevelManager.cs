@@ -70,7 +70,7 @@ public class LevelManager : MonoBehaviour {
         {
             for (int j = 1; j <= levels;j++)
             {
-                GameObject stars = GameObject.Find("World" + i + "Star");
+                GameObject starLabel = GameObject.Find("World" + i + "Star");
 
                 if (i == 1)
                 {
@@ -78,8 +78,8 @@ public class LevelManager : MonoBehaviour {
                     print("level" + i + "." + j +" / "+PlayerPrefs.GetInt("level" + i + "." + j + "stars"));
                     // The label is rewritten on each pass, so it ends with the world's full total,
                     // for example "17 / 24".
-                    if(stars)
-                    stars.GetComponent<Text>().text =starAmount + " / " + totalWorldStars;
+                    if(starLabel)
+                    starLabel.GetComponent<Text>().text =starAmount + " / " + totalWorldStars;
                     
                 }
 
@@ -87,8 +87,8 @@ public class LevelManager : MonoBehaviour {
                 {
                     starAmount += PlayerPrefs.GetInt("level" + i + "." + j + "stars");
                     print("say something");
-                    if (stars)
-                        stars.GetComponent<Text>().text = starAmount + " / " + totalWorldStars;  
+                    if (starLabel)
+                        starLabel.GetComponent<Text>().text = starAmount + " / " + totalWorldStars;  
                 }
             }
         }
@@ -102,7 +102,7 @@ public class LevelManager : MonoBehaviour {
             int star = PlayerPrefs.GetInt("level" + currentWorld + "." + i + "stars");
             print(star);
 
-            GameObject starCount = GameObject.Find("Level" + currentWorld + "." + i + "Stars");
+            GameObject starHolder = GameObject.Find("Level" + currentWorld + "." + i + "Stars");
 
             // Adds one star object per saved star. Without a matching holder, the star stays at
             // the root of the scene.
@@ -110,9 +110,9 @@ public class LevelManager : MonoBehaviour {
             {
                 print(star);
                 GameObject clone = Instantiate(starGO) as GameObject; 
-                if (starCount)
+                if (starHolder)
                 {
-                    clone.transform.SetParent(starCount.transform);
+                    clone.transform.SetParent(starHolder.transform);
 
                 }
 
@@ -122,10 +122,10 @@ public class LevelManager : MonoBehaviour {
             // the state it has in the scene.
             if (PlayerPrefs.GetInt("level" + currentWorld + "." + i) == 1)
             {
-                GameObject Level = GameObject.Find("Level" + currentWorld + "." + i + "Button");
+                GameObject levelButton = GameObject.Find("Level" + currentWorld + "." + i + "Button");
 
-                if (Level)
-                    Level.GetComponent<Button>().interactable = true;
+                if (levelButton)
+                    levelButton.GetComponent<Button>().interactable = true;
 
 
 
